@@ -1,0 +1,27 @@
+using System.Windows.Data;
+using Telerik.Windows.Controls;
+
+namespace myTasks.Helpers
+{
+    public static class FocusHelper
+    {
+        /// <summary>
+        /// Pushes the text of a RadTextBox to its binding's source while the user types,
+        /// instead of when the box loses the focus
+        /// </summary>
+        public static void RaiseRadTextBoxSetBinding(object sender)
+        {
+            RadTextBox textBox = sender as RadTextBox;
+            if (textBox == null)
+            {
+                return;
+            }
+
+            BindingExpression binding = textBox.GetBindingExpression(RadTextBox.TextProperty);
+            if (binding != null)
+            {
+                binding.UpdateSource();
+            }
+        }
+    }
+}
