@@ -161,7 +161,19 @@ namespace Microsoft.Phone.Controls
         public event NavigatedEventHandler Navigated;
         public event NavigationFailedEventHandler NavigationFailed;
 
+        // asked while the dispatcher runs an action (a handler of the user's input), the navigation is done when
+        // that ends, as on the phone, and a later request replaces an earlier one; else it is done at once
         public bool Navigate(Uri source)
+        {
+            if (Dispatcher.IsRunning)
+            {
+                Dispatcher.AfterAction = () => NavigateNow(source);
+                return true;
+            }
+            return NavigateNow(source);
+        }
+
+        private bool NavigateNow(Uri source)
         {
             string path = source.OriginalString.Split('?')[0].TrimStart('/');
             Type type = XamlLoader.ComponentType(Application.Current.GetType().Assembly, path);

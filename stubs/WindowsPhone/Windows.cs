@@ -301,10 +301,34 @@ namespace System.Windows.Threading
     {
         internal static readonly Dispatcher Current = new Dispatcher();
 
-        // there is one thread and no message loop: the action runs at once
+        private int _depth;
+
+        // what is left to do when the running action ends (the frame's navigation)
+        internal Action AfterAction;
+
+        internal bool IsRunning
+        {
+            get { return _depth > 0; }
+        }
+
+        // there is one thread and no message loop: the action runs at once, then what it left to do
         public void BeginInvoke(Action a)
         {
-            a();
+            _depth++;
+            try
+            {
+                a();
+            }
+            finally
+            {
+                _depth--;
+            }
+            if (_depth == 0 && AfterAction != null)
+            {
+                Action after = AfterAction;
+                AfterAction = null;
+                after();
+            }
         }
     }
 

@@ -71,8 +71,13 @@ namespace myTasks.Tests
             return (T)Page.FindName(name);
         }
 
-        /// <summary>Raises the element's event with the element as sender.</summary>
+        /// <summary>Raises the element's event with the element as sender, as the phone's dispatcher does.</summary>
         public static void Raise(object element, string eventName, EventArgs e)
+        {
+            Page.Dispatcher.BeginInvoke(() => RaiseNow(element, eventName, e));
+        }
+
+        private static void RaiseNow(object element, string eventName, EventArgs e)
         {
             for (Type type = element.GetType(); type != null; type = type.BaseType)
             {
@@ -97,7 +102,8 @@ namespace myTasks.Tests
         public static void TapItem(string handler, FrameworkElement element, object dataContext)
         {
             element.DataContext = dataContext;
-            Page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Page, new object[] { element, new GestureEventArgs() });
+            MethodInfo method = Page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            Page.Dispatcher.BeginInvoke(() => method.Invoke(Page, new object[] { element, new GestureEventArgs() }));
         }
 
         /// <summary>Presses a button of the page's application bar.</summary>
