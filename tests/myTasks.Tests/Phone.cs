@@ -52,6 +52,11 @@ namespace myTasks.Tests
                     ScheduledActionService.Remove(action.Name);
                 }
             }
+            else
+            {
+                // a new start reads the settings from the store again
+                typeof(IsolatedStorageSettings).GetField("_applicationSettings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
             ViewModelLocator.ClearMainViewModel();
             ViewModelLocator.ClearAddTaskViewModel();
             Messenger.Reset();
