@@ -164,7 +164,7 @@ namespace myTasks.ViewModels
             if (result != null)
             {
                 //Update secondary tile
-                TilesHelper.UpdateSecondaryTile(result);
+                TilesHelper.UpdateSecondaryTile(taskToSwap);
 
                 //remove from active list
                 ActiveTasks.Remove(result);
@@ -201,7 +201,7 @@ namespace myTasks.ViewModels
             if (result != null)
             {
                 //Update secondary tile
-                TilesHelper.UpdateSecondaryTile(result);
+                TilesHelper.UpdateSecondaryTile(taskToSwap);
 
                 //remove from completed list
                 CompletedTasks.Remove(result);
@@ -237,9 +237,9 @@ namespace myTasks.ViewModels
             Task t = taskResult.IsDone ? CompletedTasks.Where(t2 => t2.Id == taskResult.Id).FirstOrDefault() : ActiveTasks.Where(t2 => t2.Id == taskResult.Id).FirstOrDefault();
             if (t != null)
             {
+                t.Priority = taskResult.Priority;
                 //Update secondary tile
                 TilesHelper.UpdateSecondaryTile(t);
-                t.Priority = taskResult.Priority;
             }
         }
          

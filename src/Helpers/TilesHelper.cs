@@ -23,7 +23,7 @@ namespace myTasks.Helpers
 
             RadExtendedTileData extendedData = new RadExtendedTileData();
             extendedData.VisualElement = new TileFront(countTasks);
-            extendedData.BackVisualElement = new TileBack(lastTask);
+            extendedData.BackVisualElement = lastTask != null ? new TileBack(lastTask) : null;
 
             LiveTileHelper.UpdateTile(mainTile, extendedData);
         }
