@@ -202,7 +202,8 @@ namespace Telerik.Windows.Controls
             object[] items = ItemsSource == null ? new object[0] : ItemsSource.Cast<object>().ToArray();
             if (items.Length > 0)
             {
-                SelectedItem = items[(Array.IndexOf(items, SelectedItem) + step + items.Length) % items.Length];
+                // the first item is shown until another is selected
+                SelectedItem = items[(Math.Max(Array.IndexOf(items, SelectedItem), 0) + step + items.Length) % items.Length];
             }
         }
     }
