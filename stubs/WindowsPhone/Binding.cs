@@ -83,15 +83,7 @@ namespace System.Windows.Data
             {
                 value = _binding.Converter.ConvertBack(value, property.PropertyType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
             }
-            _updating = true;
-            try
-            {
-                property.SetValue(owner, XamlLoader.ConvertValue(value, property.PropertyType));
-            }
-            finally
-            {
-                _updating = false;
-            }
+            Write(property, owner, value);
         }
 
         internal void Evaluate()
@@ -106,10 +98,16 @@ namespace System.Windows.Data
             {
                 value = _binding.Converter.Convert(value, _property.PropertyType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
             }
+            Write(_property, _target, value);
+        }
+
+        // a value written by the binding does not come back to it
+        private void Write(PropertyInfo property, object owner, object value)
+        {
             _updating = true;
             try
             {
-                _property.SetValue(_target, XamlLoader.ConvertValue(value, _property.PropertyType));
+                property.SetValue(owner, XamlLoader.ConvertValue(value, property.PropertyType));
             }
             finally
             {

@@ -68,11 +68,17 @@ namespace myTasks.Tests
         {
             Assert.Equal(new[] { 1, 2 }, new[] { Add("a", order: 3).Id, Add("b", order: 4).Id });
 
-            Task edit = new Task { Id = 2, Description = "B", DueDate = new DateTime(2030, 1, 2, 3, 4, 5), IsReminder = false, Order = 9, Priority = 2 };
+            DateTime date = new DateTime(2030, 1, 2, 3, 4, 5);
+            Task edit = new Task { Id = 2, Description = "B", DueDate = date, IsDone = true, IsReminder = true, ReminderDate = date, Order = 9, Priority = 2 };
             _dataService.EditTask(edit, (task, error) => Assert.Null(error));
 
-            Task stored = _dataService.GetActiveTasks().First();
-            Assert.Equal(new object[] { 2, "B", new DateTime(2030, 1, 2, 3, 4, 5), 0, 2 }, new object[] { stored.Id, stored.Description, stored.DueDate, stored.Order, stored.Priority });
+            using (myTasksDBContext db = new myTasksDBContext(myTasksDBContext.ConnectionString))
+            {
+                Task stored = db.Tasks.Single(t => t.Id == 2);
+                Assert.Equal(new object[] { "B", date, true, true, date, 0, 2 },
+                             new object[] { stored.Description, stored.DueDate, stored.IsDone, stored.IsReminder, stored.ReminderDate, stored.Order, stored.Priority });
+                Assert.Equal("a", db.Tasks.Single(t => t.Id == 1).Description);
+            }
         }
 
         [Fact]
