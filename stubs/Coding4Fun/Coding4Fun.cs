@@ -16,7 +16,6 @@ namespace Coding4Fun.Phone.Controls
             ActionPopUpButtons = new List<Button>();
         }
 
-        public string Title { get; set; }
         public object Body { get; set; }
         public Brush Overlay { get; set; }
         public List<Button> ActionPopUpButtons { get; private set; }

@@ -65,7 +65,6 @@ namespace Telerik.Windows.Controls
 
     public class RadTextBox : TextBox
     {
-        public string Watermark { get; set; }
     }
 
     public class RadToggleSwitch : ContentControl
@@ -143,14 +142,6 @@ namespace Telerik.Windows.Controls
 
     public class ValueChangedEventArgs<T> : EventArgs
     {
-        public ValueChangedEventArgs(T oldValue, T newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public T OldValue { get; private set; }
-        public T NewValue { get; private set; }
     }
 
     public class RadNumericUpDown : Control
@@ -166,18 +157,13 @@ namespace Telerik.Windows.Controls
                 {
                     return;
                 }
-                double old = _value;
                 _value = value;
                 if (ValueChanged != null)
                 {
-                    ValueChanged(this, new ValueChangedEventArgs<double>(old, value));
+                    ValueChanged(this, new ValueChangedEventArgs<double>());
                 }
             }
         }
-
-        public double Minimum { get; set; }
-        public double Maximum { get; set; }
-        public double Change { get; set; }
 
         public event EventHandler<ValueChangedEventArgs<double>> ValueChanged;
     }
@@ -257,7 +243,7 @@ namespace Telerik.Windows.Controls
         }
     }
 
-    public class RadExtendedTileData : StandardTileData
+    public class RadExtendedTileData : ShellTileData
     {
         public UIElement VisualElement { get; set; }
         public UIElement BackVisualElement { get; set; }

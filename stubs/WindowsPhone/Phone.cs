@@ -14,13 +14,11 @@ namespace System.Windows.Navigation
 {
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(object content, Uri uri)
+        public NavigationEventArgs(Uri uri)
         {
-            Content = content;
             Uri = uri;
         }
 
-        public object Content { get; private set; }
         public Uri Uri { get; private set; }
     }
 
@@ -28,15 +26,12 @@ namespace System.Windows.Navigation
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public NavigationFailedEventArgs(Uri uri, Exception exception)
+        public NavigationFailedEventArgs(Uri uri)
         {
             Uri = uri;
-            Exception = exception;
         }
 
         public Uri Uri { get; private set; }
-        public Exception Exception { get; private set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void NavigationFailedEventHandler(object sender, NavigationFailedEventArgs e);
@@ -49,7 +44,7 @@ namespace System.Windows.Navigation
             Page = page;
         }
 
-        public Uri Source { get; private set; }
+        internal Uri Source { get; private set; }
         internal Microsoft.Phone.Controls.PhoneApplicationPage Page { get; private set; }
     }
 
@@ -181,7 +176,7 @@ namespace Microsoft.Phone.Controls
             {
                 if (NavigationFailed != null)
                 {
-                    NavigationFailed(this, new NavigationFailedEventArgs(source, new InvalidOperationException("No XAML file at " + source)));
+                    NavigationFailed(this, new NavigationFailedEventArgs(source));
                 }
                 return false;
             }
@@ -235,7 +230,7 @@ namespace Microsoft.Phone.Controls
         private void Show(PhoneApplicationPage page, Uri source, bool forward)
         {
             PhoneApplicationPage old = Content as PhoneApplicationPage;
-            NavigationEventArgs e = new NavigationEventArgs(page, source);
+            NavigationEventArgs e = new NavigationEventArgs(source);
             if (old != null)
             {
                 old.OnNavigatedFrom(e);
@@ -280,7 +275,7 @@ namespace Microsoft.Phone.Controls
                 _selectedIndex = value;
                 if (SelectionChanged != null)
                 {
-                    SelectionChanged(this, new SelectionChangedEventArgs(new object[0], new object[] { Items[value] }));
+                    SelectionChanged(this, new SelectionChangedEventArgs());
                 }
             }
         }

@@ -118,11 +118,6 @@ namespace Microsoft.Phone.Shell
 
     public class ShellTileData
     {
-        public string Title { get; set; }
-    }
-
-    public class StandardTileData : ShellTileData
-    {
     }
 
     public class ShellTile
@@ -184,8 +179,7 @@ namespace Microsoft.Phone.Tasks
 
     public enum MarketplaceContentType
     {
-        Applications,
-        Music
+        Applications
     }
 
     public class MarketplaceDetailTask

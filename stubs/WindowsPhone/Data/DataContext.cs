@@ -35,11 +35,6 @@ namespace System.Data.Linq
 
         public DataContext(string connectionString)
         {
-            if (connectionString == null)
-            {
-                throw new ArgumentNullException("connectionString");
-            }
-
             _path = PathOf(connectionString);
 
             // fill the subclass's public Table<T> fields

@@ -32,11 +32,6 @@ namespace System.Data.Linq
 
         public void InsertOnSubmit(TEntity entity)
         {
-            if (entity == null)
-            {
-                throw new ArgumentNullException("entity");
-            }
-
             if (!_inserts.Contains(entity))
             {
                 _inserts.Add(entity);
@@ -45,11 +40,6 @@ namespace System.Data.Linq
 
         public void DeleteOnSubmit(TEntity entity)
         {
-            if (entity == null)
-            {
-                throw new ArgumentNullException("entity");
-            }
-
             if (!_inserts.Remove(entity) && !_deletes.Contains(entity))
             {
                 _deletes.Add(entity);
@@ -58,11 +48,6 @@ namespace System.Data.Linq
 
         public void DeleteAllOnSubmit<TSubEntity>(IEnumerable<TSubEntity> entities) where TSubEntity : TEntity
         {
-            if (entities == null)
-            {
-                throw new ArgumentNullException("entities");
-            }
-
             foreach (TSubEntity entity in entities.ToList())
             {
                 DeleteOnSubmit(entity);
