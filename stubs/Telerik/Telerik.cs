@@ -53,7 +53,6 @@ namespace Telerik.Windows.Controls
         public UIElement FocusedElement { get; private set; }
     }
 
-    [System.Windows.Markup.ContentProperty("Items")]
     public class RadContextMenu : ItemsControl
     {
         public event EventHandler<ContextMenuOpeningEventArgs> Opening;

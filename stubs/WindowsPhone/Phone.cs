@@ -258,7 +258,6 @@ namespace Microsoft.Phone.Controls
         }
     }
 
-    [System.Windows.Markup.ContentProperty("Items")]
     public class Pivot : ItemsControl
     {
         private int _selectedIndex;
