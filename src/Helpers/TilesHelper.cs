@@ -40,7 +40,7 @@ namespace myTasks.Helpers
 
         public static void UpdateSecondaryTile(Task task)
         {
-            ShellTile secondaryTile = ShellTile.ActiveTiles.Where(t => t.NavigationUri.ToString().Contains(string.Format("/MainPage.xaml?SecondaryTileId={0}", task.Id))).FirstOrDefault();
+            ShellTile secondaryTile = ShellTile.ActiveTiles.Where(t => t.NavigationUri.ToString().Equals(string.Format("/MainPage.xaml?SecondaryTileId={0}", task.Id))).FirstOrDefault();
 
             if (secondaryTile == null)
             {

@@ -219,9 +219,9 @@ namespace Telerik.Windows.Controls
     // counts the app's uses in its settings
     public static class ApplicationUsageHelper
     {
-        internal const string UsageCountKey = "ApplicationUsageHelper.UsageCount";
+        private const string UsageCountKey = "ApplicationUsageHelper.UsageCount";
 
-        public static int ApplicationRunsCountTotal
+        internal static int ApplicationRunsCountTotal
         {
             get
             {
@@ -277,9 +277,11 @@ namespace Telerik.Windows.Controls
 
 namespace Telerik.Windows.Controls.Reminders
 {
-    // shows its message at every RecurrencePerUsageCount-th use of the app; OK opens the store's review
+    // shows its message once at every RecurrencePerUsageCount-th use of the app; OK opens the store's review
     public class RadRateApplicationReminder
     {
+        private const string AskedAtKey = "RadRateApplicationReminder.AskedAt";
+
         public int RecurrencePerUsageCount { get; set; }
         public bool AllowUsersToSkipFurtherReminders { get; set; }
         public MessageBoxInfoModel MessageBoxInfo { get; set; }
@@ -287,10 +289,14 @@ namespace Telerik.Windows.Controls.Reminders
         public void Notify()
         {
             int uses = ApplicationUsageHelper.ApplicationRunsCountTotal;
-            if (RecurrencePerUsageCount <= 0 || uses == 0 || uses % RecurrencePerUsageCount != 0)
+            object askedAt;
+            if (uses % RecurrencePerUsageCount != 0
+                || (IsolatedStorageSettings.ApplicationSettings.TryGetValue(AskedAtKey, out askedAt) && (int)askedAt == uses))
             {
                 return;
             }
+            IsolatedStorageSettings.ApplicationSettings[AskedAtKey] = uses;
+            IsolatedStorageSettings.ApplicationSettings.Save();
             MessageBoxButton buttons = MessageBoxInfo.Buttons == MessageBoxButtons.OK ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
             if (MessageBox.Show((string)MessageBoxInfo.Content, (string)MessageBoxInfo.Title, buttons) == MessageBoxResult.OK)
             {

@@ -13,8 +13,21 @@ namespace System.Windows.Controls
     {
         public Brush BorderBrush { get; set; }
 
+        // the control that has the focus
+        private static Control _focused;
+
         public bool Focus()
         {
+            if (_focused != this)
+            {
+                Control lost = _focused;
+                _focused = this;
+                if (lost != null)
+                {
+                    lost.RaiseFocusChanged(false);
+                }
+                RaiseFocusChanged(true);
+            }
             return true;
         }
     }

@@ -104,6 +104,15 @@ namespace System.Windows
         public event RoutedEventHandler GotFocus;
         public event RoutedEventHandler LostFocus;
         public event Input.KeyEventHandler KeyDown;
+
+        internal void RaiseFocusChanged(bool got)
+        {
+            RoutedEventHandler handler = got ? GotFocus : LostFocus;
+            if (handler != null)
+            {
+                handler(this, new RoutedEventArgs());
+            }
+        }
     }
 
     public class FrameworkElement : UIElement

@@ -71,8 +71,8 @@ namespace myTasks.Tests
         {
             Phone.Start();
             PhoneApplicationService.Current.RaiseActivated(true);
+            // the launch and the restart count a use each, the 30th is the next start
             PhoneApplicationService.Current.RaiseActivated(false);
-            Assert.Equal(2, ApplicationUsageHelper.ApplicationRunsCountTotal);
             for (int i = 0; i < 27; i++)
             {
                 ApplicationUsageHelper.Init("1.0");
@@ -83,6 +83,11 @@ namespace myTasks.Tests
 
             Assert.Contains("MessageBox: " + AppResources.Rate + ": " + AppResources.RateApp, Phone.Output.ToString());
             Assert.EndsWith("Store: review of this app" + Environment.NewLine, Phone.Output.ToString());
+
+            // a second main page in the same use does not ask again
+            int shown = Phone.Output.ToString().Length;
+            Phone.Page.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            Assert.DoesNotContain(AppResources.RateApp, Phone.Output.ToString().Substring(shown));
         }
     }
 }

@@ -54,7 +54,14 @@ namespace myTasks.Tests
             Assert.IsType<AddTaskView>(Phone.Page);
             Assert.Equal(9, Stored().Count);
 
-            Phone.Find<RadTextBox>("txtDescription").Text = "Buy milk";
+            // a tap gives the description the focus and it wraps; Enter takes the focus away
+            RadTextBox description = Phone.Find<RadTextBox>("txtDescription");
+            description.Focus();
+            Assert.Equal(TextWrapping.Wrap, description.TextWrapping);
+            Phone.Raise(description, "KeyDown", new System.Windows.Input.KeyEventArgs { Key = System.Windows.Input.Key.Enter });
+            Assert.Equal(TextWrapping.NoWrap, description.TextWrapping);
+
+            description.Text = "Buy milk";
             Phone.Find<RadDatePicker>("radDueDate").Value = new DateTime(2030, 5, 6);
             Phone.Find<RadListPicker>("lpPriority").SelectedItem = 2;
             Phone.AppBarButton(0);

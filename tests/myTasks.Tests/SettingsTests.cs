@@ -168,6 +168,11 @@ namespace myTasks.Tests
             Assert.Equal(Blue, ((SolidColorBrush)new ColorToBrushConverter().Convert(Blue, null, null, null)).Color);
 
             Assert.Equal(31, new TaskIsDoneToFontSizeConverter().Convert(true, null, null, null));
+            Models.Settings.DefaultFontSize = 30;
+            PriorityToFontSizeConverter size = new PriorityToFontSizeConverter();
+            Assert.Equal(new object[] { 22, 28, 42, 30 }, new[] { 0, 1, 2, 7 }.Select(p => size.Convert(p, typeof(double), null, null)));
+            Models.Settings.ChangeSizeWithPrioriy = false;
+            Assert.Equal(30, size.Convert(2, typeof(double), null, null));
             Assert.Equal(0.4, new TaskToOpacityConverter().Convert(new Task(), null, null, null));
             Assert.Equal(new Point(0.4, 1), new PriorityToOffSetConverter().Convert(2, null, null, null));
 

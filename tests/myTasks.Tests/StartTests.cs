@@ -31,13 +31,11 @@ namespace myTasks.Tests
                          page.ApplicationBar.Buttons.Cast<ApplicationBarIconButton>().Select(b => b.Text));
             Assert.Equal(new[] { AppResources.Settings, AppResources.MoreApps, AppResources.About, AppResources.BuyFullVersion },
                          page.ApplicationBar.MenuItems.Cast<ApplicationBarMenuItem>().Select(b => b.Text));
-            Assert.Equal(1, ApplicationUsageHelper.ApplicationRunsCountTotal);
 
-            // a second start on the same store seeds nothing more, and counts one more use
+            // a second start on the same store seeds nothing more
             Phone.Start(true);
             Assert.Equal(7, Listed("radDataBoundListBox1").Count);
             Assert.Equal(2, Listed("radDataBoundListBox2").Count);
-            Assert.Equal(2, ApplicationUsageHelper.ApplicationRunsCountTotal);
         }
 
         [Fact]

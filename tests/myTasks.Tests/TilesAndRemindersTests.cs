@@ -23,6 +23,11 @@ namespace myTasks.Tests
             return Phone.Find<RadDataBoundListBox>("radDataBoundListBox1").ItemsSource.Cast<Task>().ElementAt(index);
         }
 
+        private static Task ActiveTaskWithId(int id)
+        {
+            return Phone.Find<RadDataBoundListBox>("radDataBoundListBox1").ItemsSource.Cast<Task>().Single(t => t.Id == id);
+        }
+
         private static ShellTile TileOf(Task task)
         {
             return ShellTile.ActiveTiles.SingleOrDefault(t => t.NavigationUri.OriginalString == "/MainPage.xaml?SecondaryTileId=" + task.Id);
@@ -50,7 +55,9 @@ namespace myTasks.Tests
         public void APinnedTaskHasItsTileWhichFollowsTheTask()
         {
             Phone.Start();
-            Task task = ActiveTask(0);
+            new DataService().AddTask(new Task { Description = "Tenth", Priority = 1 }, (added, error) => { });
+            Phone.AppBarButton(1);
+            Task task = ActiveTaskWithId(10);
             Phone.Raise(Phone.Find<RadContextMenu>("contextMenu"), "Opening", new ContextMenuOpeningEventArgs(new RadDataBoundListBoxItem { DataContext = task }));
             Phone.Tap("CreateTileMenuItem");
 
@@ -61,6 +68,10 @@ namespace myTasks.Tests
 
             Phone.TapItem("Rectangle_Tap", new Rectangle(), task);
             Assert.Equal(Colors.Red, PriorityMark(tile));
+            // task 1's address is the start of task 10's: it gets no tile
+            Task first = ActiveTaskWithId(1);
+            Phone.TapItem("Rectangle_Tap", new Rectangle(), first);
+            Assert.Null(TileOf(first));
 
             Phone.TapItem("ButtonCheck_Tap", new Button(), task);
             Assert.Equal(Colors.Green, PriorityMark(tile));
@@ -68,7 +79,7 @@ namespace myTasks.Tests
             Assert.Equal(Colors.Red, PriorityMark(tile));
 
             ViewModels.ViewModelLocator.ClearMainViewModel();
-            App.CurrentTask = ActiveTask(0);
+            App.CurrentTask = task;
             Phone.Page.NavigationService.Navigate(new Uri("/Views/AddTaskView.xaml", UriKind.Relative));
             Phone.Find<RadTextBox>("txtDescription").Text = "Renamed";
             Phone.AppBarButton(0);
