@@ -1,4 +1,3 @@
-using System.Windows.Data;
 using Telerik.Windows.Controls;
 
 namespace myTasks.Helpers
@@ -11,17 +10,7 @@ namespace myTasks.Helpers
         /// </summary>
         public static void RaiseRadTextBoxSetBinding(object sender)
         {
-            RadTextBox textBox = sender as RadTextBox;
-            if (textBox == null)
-            {
-                return;
-            }
-
-            BindingExpression binding = textBox.GetBindingExpression(RadTextBox.TextProperty);
-            if (binding != null)
-            {
-                binding.UpdateSource();
-            }
+            ((RadTextBox)sender).GetBindingExpression(RadTextBox.TextProperty).UpdateSource();
         }
     }
 }

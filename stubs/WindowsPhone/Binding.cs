@@ -28,7 +28,6 @@ namespace System.Windows.Data
         public BindingMode Mode { get; set; }
         public object Source { get; set; }
         public IValueConverter Converter { get; set; }
-        public object ConverterParameter { get; set; }
     }
 
     public class BindingExpression
@@ -80,7 +79,7 @@ namespace System.Windows.Data
             object value = _property.GetValue(_target);
             if (_binding.Converter != null)
             {
-                value = _binding.Converter.ConvertBack(value, property.PropertyType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
+                value = _binding.Converter.ConvertBack(value, property.PropertyType, null, CultureInfo.CurrentCulture);
             }
             Write(property, owner, value);
         }
@@ -95,7 +94,7 @@ namespace System.Windows.Data
             object value = Resolve(_steps.Length);
             if (_binding.Converter != null)
             {
-                value = _binding.Converter.Convert(value, _property.PropertyType, _binding.ConverterParameter, CultureInfo.CurrentCulture);
+                value = _binding.Converter.Convert(value, _property.PropertyType, null, CultureInfo.CurrentCulture);
             }
             Write(_property, _target, value);
         }

@@ -46,12 +46,7 @@ namespace System.IO.IsolatedStorage
         public void Save()
         {
             Directory.CreateDirectory(Folder);
-            File.WriteAllLines(FileName, this.Select(p => p.Key + "\t" + p.Value.GetType().Name + "\t" + Write(p.Value)));
-        }
-
-        private static string Write(object value)
-        {
-            return value is DateTime ? ((DateTime)value).ToString("o") : Convert.ToString(value, CultureInfo.InvariantCulture);
+            File.WriteAllLines(FileName, this.Select(p => p.Key + "\t" + p.Value.GetType().Name + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
 
         private static object Read(string type, string text)
@@ -61,8 +56,6 @@ namespace System.IO.IsolatedStorage
                 case "Color":
                     uint argb = uint.Parse(text.Substring(1), NumberStyles.HexNumber);
                     return Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb);
-                case "DateTime":
-                    return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
                 default:
                     return Convert.ChangeType(text, Type.GetType("System." + type), CultureInfo.InvariantCulture);
             }

@@ -142,10 +142,6 @@ namespace Microsoft.Phone.Shell
 
         public static void Create(Uri navigationUri, ShellTileData initialData)
         {
-            if (Tiles.Any(t => t.NavigationUri.OriginalString == navigationUri.OriginalString))
-            {
-                throw new InvalidOperationException("Tiles can only be created once for the same navigation URI");
-            }
             Tiles.Add(new ShellTile(navigationUri) { Data = initialData });
         }
 
@@ -265,10 +261,6 @@ namespace Microsoft.Phone.Scheduler
 
         public static void Add(ScheduledAction action)
         {
-            if (Find(action.Name) != null)
-            {
-                throw new InvalidOperationException("BNS Error: The action is already scheduled");
-            }
             Actions.Add(action);
         }
 

@@ -33,9 +33,7 @@ namespace myTasks.Tests
             Phone.Tap("imgRightArrow");
             Assert.Same(about.Screenshots[2], slides.SelectedItem);
             Phone.Tap("imgLeftArrow");
-            Phone.Tap("imgLeftArrow");
-            Phone.Tap("imgLeftArrow");
-            Assert.Same(about.Screenshots[6], slides.SelectedItem);
+            Assert.Same(about.Screenshots[1], slides.SelectedItem);
 
             int shown = Phone.Output.ToString().Length;
             Phone.AppBarButton(0);

@@ -27,9 +27,6 @@ namespace System.Data.Linq
     /// </summary>
     public class DataContext : IDisposable
     {
-        // one store at a time: a submit reads, changes and writes the file as one step
-        private static readonly object StoreLock = new object();
-
         private readonly string _path;
         private readonly List<ITable> _tables = new List<ITable>();
 
@@ -56,21 +53,13 @@ namespace System.Data.Linq
 
         public void CreateDatabase()
         {
-            lock (StoreLock)
+            JsonObject root = new JsonObject();
+            foreach (ITable table in _tables)
             {
-                if (File.Exists(_path))
-                {
-                    throw new InvalidOperationException("Database '" + _path + "' already exists.");
-                }
-
-                JsonObject root = new JsonObject();
-                foreach (ITable table in _tables)
-                {
-                    root[table.Name] = new JsonArray();
-                }
-
-                WriteStore(root);
+                root[table.Name] = new JsonArray();
             }
+
+            WriteStore(root);
         }
 
         /// <summary>
@@ -78,19 +67,16 @@ namespace System.Data.Linq
         /// </summary>
         public void SubmitChanges()
         {
-            lock (StoreLock)
+            JsonObject root = ReadStore();
+            foreach (ITable table in _tables)
             {
-                JsonObject root = ReadStore();
-                foreach (ITable table in _tables)
-                {
-                    table.Apply(RowsOf(root, table.Name));
-                }
+                table.Apply(RowsOf(root, table.Name));
+            }
 
-                WriteStore(root);
-                foreach (ITable table in _tables)
-                {
-                    table.AcceptChanges();
-                }
+            WriteStore(root);
+            foreach (ITable table in _tables)
+            {
+                table.AcceptChanges();
             }
         }
 
@@ -100,10 +86,7 @@ namespace System.Data.Linq
 
         internal JsonArray ReadRows(string tableName)
         {
-            lock (StoreLock)
-            {
-                return RowsOf(ReadStore(), tableName);
-            }
+            return RowsOf(ReadStore(), tableName);
         }
 
         private static string PathOf(string connectionString)
@@ -120,32 +103,18 @@ namespace System.Data.Linq
 
         private JsonObject ReadStore()
         {
-            if (!File.Exists(_path))
-            {
-                throw new InvalidOperationException("The database file cannot be found. Check the path to the database. [ Data Source = " + _path + " ]");
-            }
-
             return (JsonObject)JsonNode.Parse(File.ReadAllText(_path));
         }
 
         private void WriteStore(JsonObject root)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            string temp = _path + ".tmp";
-            File.WriteAllText(temp, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
-            File.Move(temp, _path, true);
+            File.WriteAllText(_path, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
         }
 
         private static JsonArray RowsOf(JsonObject root, string tableName)
         {
-            JsonArray rows = root[tableName] as JsonArray;
-            if (rows == null)
-            {
-                rows = new JsonArray();
-                root[tableName] = rows;
-            }
-
-            return rows;
+            return (JsonArray)root[tableName];
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for LINQ to SQL (System.Data.Linq) of the Windows Phone 8 SDK: the mapping
 // attributes [Table] and [Column], and how an entity class maps to its table.
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Data.Linq.Mapping;
@@ -9,12 +8,11 @@ using System.Data.Linq.Mapping;
 namespace System.Data.Linq.Mapping
 {
     /// <summary>
-    /// Marks a class as an entity kept in a table (named after the class unless Name is set).
+    /// Marks a class as an entity kept in a table named after the class.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class TableAttribute : Attribute
     {
-        public string Name { get; set; }
     }
 
     /// <summary>
@@ -36,8 +34,6 @@ namespace System.Data.Linq
     /// </summary>
     internal sealed class EntityMapping
     {
-        private static readonly ConcurrentDictionary<Type, EntityMapping> Cache = new ConcurrentDictionary<Type, EntityMapping>();
-
         public readonly string TableName;
         public readonly PropertyInfo[] Columns;
         public readonly PropertyInfo Key;
@@ -45,22 +41,11 @@ namespace System.Data.Linq
 
         private EntityMapping(Type type)
         {
-            TableAttribute table = type.GetCustomAttribute<TableAttribute>(true);
-            if (table == null)
-            {
-                throw new InvalidOperationException("Type '" + type.Name + "' is not mapped as a Table.");
-            }
-
-            TableName = string.IsNullOrEmpty(table.Name) ? type.Name : table.Name;
+            TableName = type.Name;
             Columns = type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.GetCustomAttribute<ColumnAttribute>(true) != null)
                 .ToArray();
-            Key = Columns.FirstOrDefault(p => p.GetCustomAttribute<ColumnAttribute>(true).IsPrimaryKey);
-            if (Key == null)
-            {
-                throw new InvalidOperationException("Type '" + type.Name + "' has no primary key column.");
-            }
-
+            Key = Columns.First(p => p.GetCustomAttribute<ColumnAttribute>(true).IsPrimaryKey);
             KeyIsDbGenerated = Key.GetCustomAttribute<ColumnAttribute>(true).IsDbGenerated;
         }
 
@@ -71,7 +56,7 @@ namespace System.Data.Linq
 
         public static EntityMapping Get(Type type)
         {
-            return Cache.GetOrAdd(type, t => new EntityMapping(t));
+            return new EntityMapping(type);
         }
 
         public object KeyOf(object entity)
@@ -89,11 +74,6 @@ namespace System.Data.Linq
         /// </summary>
         public static bool EntityEquals(object left, object right)
         {
-            if (left == null || right == null)
-            {
-                return left == null && right == null;
-            }
-
             return Equals(Get(left.GetType()).KeyOf(left), Get(right.GetType()).KeyOf(right));
         }
     }

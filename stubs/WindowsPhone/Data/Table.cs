@@ -32,18 +32,12 @@ namespace System.Data.Linq
 
         public void InsertOnSubmit(TEntity entity)
         {
-            if (!_inserts.Contains(entity))
-            {
-                _inserts.Add(entity);
-            }
+            _inserts.Add(entity);
         }
 
         public void DeleteOnSubmit(TEntity entity)
         {
-            if (!_inserts.Remove(entity) && !_deletes.Contains(entity))
-            {
-                _deletes.Add(entity);
-            }
+            _deletes.Add(entity);
         }
 
         public void DeleteAllOnSubmit<TSubEntity>(IEnumerable<TSubEntity> entities) where TSubEntity : TEntity
@@ -280,8 +274,8 @@ namespace System.Data.Linq
 
     /// <summary>
     /// Gives a query LINQ to SQL's meaning under LINQ to Objects: tables become the context's
-    /// objects, entities compare by primary key, member access through null gives the default
-    /// instead of throwing (a NULL date orders first), text orders without regard to case.
+    /// objects, entities compare by primary key, the Value of a NULL gives the default instead
+    /// of throwing (a NULL date orders first), text orders without regard to case.
     /// </summary>
     internal sealed class QueryRewriter : ExpressionVisitor
     {
@@ -315,18 +309,13 @@ namespace System.Data.Linq
 
         protected override Expression VisitMember(MemberExpression node)
         {
-            if (node.Expression == null)
+            if (node.Member.Name == "Value" && Nullable.GetUnderlyingType(node.Expression.Type) != null)
             {
-                return node;
+                Expression nullable = Visit(node.Expression);
+                return Expression.Call(nullable, nullable.Type.GetMethod("GetValueOrDefault", Type.EmptyTypes));
             }
 
-            Expression target = Visit(node.Expression);
-            if (node.Member.Name == "Value" && Nullable.GetUnderlyingType(target.Type) != null)
-            {
-                return ValueOrDefault(target);
-            }
-
-            return GuardNull(target, node.Update(target));
+            return base.VisitMember(node);
         }
 
         protected override Expression VisitMethodCall(MethodCallExpression node)
@@ -342,41 +331,7 @@ namespace System.Data.Linq
                     Expression.Constant(StringComparer.CurrentCultureIgnoreCase, typeof(IComparer<string>)));
             }
 
-            if (node.Object == null)
-            {
-                return base.VisitMethodCall(node);
-            }
-
-            Expression target = Visit(node.Object);
-            return GuardNull(target, node.Update(target, Visit(node.Arguments)));
-        }
-
-        protected override Expression VisitUnary(UnaryExpression node)
-        {
-            if (node.NodeType == ExpressionType.Convert && Nullable.GetUnderlyingType(node.Operand.Type) == node.Type)
-            {
-                return ValueOrDefault(Visit(node.Operand));
-            }
-
-            return base.VisitUnary(node);
-        }
-
-        private static Expression ValueOrDefault(Expression nullable)
-        {
-            return Expression.Call(nullable, nullable.Type.GetMethod("GetValueOrDefault", Type.EmptyTypes));
-        }
-
-        private static Expression GuardNull(Expression target, Expression access)
-        {
-            if (target.Type.IsValueType || target is ConstantExpression || access.Type == typeof(void))
-            {
-                return access;
-            }
-
-            return Expression.Condition(
-                Expression.ReferenceEqual(target, Expression.Constant(null, target.Type)),
-                Expression.Default(access.Type),
-                access);
+            return base.VisitMethodCall(node);
         }
     }
 }
