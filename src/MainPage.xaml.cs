@@ -38,8 +38,9 @@ namespace myTasks
 
              InitApplicationBar();
 
-             //Register and handle the NavigationRequest messages
-             Messenger.Default.Register<Uri>(this, "NavigationRequest", uri =>
+             //Register and handle the NavigationRequest messages; the newest main page takes them over from the older ones
+             Messenger.Default.Unregister<Uri>(_vm);
+             Messenger.Default.Register<Uri>(_vm, "NavigationRequest", uri =>
              {
                  NavigationService.Navigate(uri);
              });

@@ -180,10 +180,10 @@ namespace myTasks.Models
                         RemindersHelper.RemoveReminder(RemindersHelper.GetName(task.Id));
                         context.Tasks.DeleteOnSubmit(delete);
                         context.SubmitChanges();
-
-                        // task deleted
-                        callback(task, null);
                     }
+
+                    // task deleted
+                    callback(task, null);
                 }
             }
             catch (Exception exception)

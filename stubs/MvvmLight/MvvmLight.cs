@@ -48,6 +48,12 @@ namespace GalaSoft.MvvmLight.Messaging
             _registrations.Add(Tuple.Create(recipient, token, typeof(TMessage), (Delegate)action));
         }
 
+        // drops the recipient's registrations for this message type
+        public void Unregister<TMessage>(object recipient)
+        {
+            _registrations.RemoveAll(r => r.Item1 == recipient && r.Item3 == typeof(TMessage));
+        }
+
         // to every recipient registered for this message type with this token
         public void Send<TMessage>(TMessage message, object token)
         {

@@ -73,6 +73,11 @@ namespace myTasks.Tests
             Assert.Equal(new DateTime(2030, 5, 6), stored.DueDate);
             Assert.Equal(2, stored.Priority);
             Assert.False(stored.IsDone);
+
+            // only the new main page takes the view model's navigation requests: one edit opens one add page
+            int entries = Phone.App.RootFrame.BackStack.Count();
+            ((ViewModels.MainViewModel)Phone.Page.DataContext).EditTask(added);
+            Assert.Equal(entries + 1, Phone.App.RootFrame.BackStack.Count());
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace myTasks.Views
             set
             {
                 _screenshots = value;
-                NotifyPropertyChanged("Screenshot");
+                NotifyPropertyChanged("Screenshots");
             }
         }
 
@@ -99,6 +99,19 @@ namespace myTasks.Views
         {
             if (pivotMain.SelectedIndex == 1 && !Timer.IsEnabled)
                 Timer.Start();
+        }
+
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+            if (pivotMain.SelectedIndex == 1)
+                Timer.Start();
+        }
+
+        protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+            Timer.Stop();
         }
 
         private void timer_Tick(object sender, EventArgs e)
