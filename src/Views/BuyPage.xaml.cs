@@ -27,7 +27,7 @@ namespace myTasks.Views
             DataContext = this;
 
             txtTesto.Text = AppResources.MessageTrial;
-            txtTesto1.Text = AppResources.MessageTrial1.Replace("#MAX_TRIAL", 10.ToString());
+            txtTesto1.Text = AppResources.MessageTrial1.Replace("#MAX_TRIAL", App.MAX_TRIAL.ToString());
             txtTesto2.Text = AppResources.MessageTrial2;
             txtTesto3.Text = AppResources.MessageTrial3;
         }
