@@ -149,9 +149,7 @@ namespace myTasks
             // Popolo il database con alcune task di default
             using (var db = new myTasksDBContext(myTasksDBContext.ConnectionString))
             {
-                bool c = db.CreateIfNotExists();
-
-                if (c)
+                if (db.CreateIfNotExists())
                 {
                     var t1 = new Task()
                     {

@@ -12,7 +12,6 @@ namespace myTasks.Converters
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            int priority = (int)value;
             return new Point(0.4, 1);
         }
 

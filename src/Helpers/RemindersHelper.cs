@@ -33,8 +33,7 @@ namespace myTasks.Helpers
             reminder.NavigationUri = new Uri("/MainPage.xaml", UriKind.Relative);
             
             // Inserisco il promemoria
-            Reminder r = reminder;
-            ScheduledActionService.Add(r);
+            ScheduledActionService.Add(reminder);
         }
 
         /// <summary>
